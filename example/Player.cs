@@ -58,14 +58,14 @@ public static class Player
             Add("Banner", 1.4f, 0.05f, 0f).AddComponent<TexteDefilement>();
             Add("Title", 0f, 0.9f, 0f).AddComponent<CenterToScreenTitle>();
         }
-        foreach (GameObject o in scene.ToArray())
+        foreach (GameObject o in scene)
             o.SendMessage("Start");
     }
 
     // One frame: each object's Update, then the level asked for during it, if any, is built.
     public static void Frame()
     {
-        foreach (GameObject o in scene.ToArray())
+        foreach (GameObject o in scene)
             o.SendMessage("Update");
         if (Application.loadedLevelName != level)
             Build();

@@ -119,7 +119,7 @@ namespace UnityEngine
         // the phone app's messages do, is converted to the method's parameter type.
         public void SendMessage(string method, object value)
         {
-            foreach (Component component in components.ToArray())
+            foreach (Component component in components)
             {
                 var target = component.GetType().GetMethod(method);
                 if (target == null)
