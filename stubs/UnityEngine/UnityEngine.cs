@@ -102,6 +102,11 @@ namespace UnityEngine
             get { return components.OfType<GUIText>().FirstOrDefault(); }
         }
 
+        public T GetComponent<T>() where T : Component
+        {
+            return components.OfType<T>().FirstOrDefault();
+        }
+
         public T AddComponent<T>() where T : Component, new()
         {
             T component = new T();
