@@ -94,12 +94,12 @@ namespace UnityEngine
 
         public Camera camera
         {
-            get { return components.OfType<Camera>().FirstOrDefault(); }
+            get { return GetComponent<Camera>(); }
         }
 
         public GUIText guiText
         {
-            get { return components.OfType<GUIText>().FirstOrDefault(); }
+            get { return GetComponent<GUIText>(); }
         }
 
         public T GetComponent<T>() where T : Component
