@@ -206,6 +206,7 @@ public class DateTime : MonoBehaviour
             }
             mCamera.fieldOfView = ratioZoom;
             mCamera.transform.position = new Vector3(mCamera.transform.position.x + .1f, mCamera.transform.position.y, mCamera.transform.position.z);
+            camHeightDefault = mCamera.transform.position.y;
 
             resolveScreen = false;
         }
@@ -213,12 +214,12 @@ public class DateTime : MonoBehaviour
 
     public virtual void  ScreenOrientationLoad()
     {
-        // Portrait uses the computed field of view, and landscape narrows it by 1.7 and moves the
-        // camera higher.
+        // Portrait uses the computed field of view and the fitted height, and landscape narrows it
+        // by 1.7 and moves the camera higher.
         if(Screen.width < Screen.height)
         {
             mCamera.fieldOfView = ratioZoom;
-            mCamera.transform.position = new Vector3(mCamera.transform.position.x, 25.5f, mCamera.transform.position.z);
+            mCamera.transform.position = new Vector3(mCamera.transform.position.x, camHeightDefault, mCamera.transform.position.z);
         }
         else
         {			

@@ -142,13 +142,14 @@ public class JobTests
         Assert.Equal(80f, camera.fieldOfView);
         Assert.Equal(0.1f, camera.transform.position.x, 3);
 
-        // The orientation sets the camera's height each frame, so the fit is run alone.
-        Open(500, 960).SendMessage("PerfectResolution");
+        Open(500, 960);
+        Player.Frame();
         camera = GameObject.Find("Main Camera").camera;
         Assert.Equal(74.7f, camera.fieldOfView);
         Near(0.1f, 25.55f, camera.transform.position);
 
-        Open(720, 1280).SendMessage("PerfectResolution");
+        Open(720, 1280);
+        Player.Frame();
         camera = GameObject.Find("Main Camera").camera;
         Assert.Equal(70f, camera.fieldOfView);
         Near(0.1f, 27.1875f, camera.transform.position);
@@ -162,7 +163,7 @@ public class JobTests
         Camera camera = GameObject.Find("Main Camera").camera;
         Player.Frame();
         Assert.Equal(80f, camera.fieldOfView);
-        Assert.Equal(25.5f, camera.transform.position.y);
+        Assert.Equal(25f, camera.transform.position.y);
 
         Screen.width = 960;
         Screen.height = 540;
