@@ -58,13 +58,13 @@ public class DateTime : MonoBehaviour
             color.r = 255;
             color.g = 255;
             color.b = 255;
-            guiText.material.color = new Color((float)color.r / 255f, (float)color.g / 255f, (float)color.b / 255f, 1);
-            GameObject.Find("GUICodePays").guiText.material.color = new Color((float)color.r / 255f, (float)color.g / 255f, (float)color.b / 255f, 1);                   
+            guiText.material.color = new Color(color.r / 255f, color.g / 255f, color.b / 255f, 1);
+            GameObject.Find("GUICodePays").guiText.material.color = new Color(color.r / 255f, color.g / 255f, color.b / 255f, 1);                   
         }
         else
         {
-            guiText.material.color = new Color((float)color.r / 255f, (float)color.g / 255f, (float)color.b / 255f, 1);
-            GameObject.Find("GUICodePays").guiText.material.color = new Color((float)color.r / 255f, (float)color.g / 255f, (float)color.b / 255f, 1);                  
+            guiText.material.color = new Color(color.r / 255f, color.g / 255f, color.b / 255f, 1);
+            GameObject.Find("GUICodePays").guiText.material.color = new Color(color.r / 255f, color.g / 255f, color.b / 255f, 1);                  
         }
 
         // Save last team played
