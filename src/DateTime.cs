@@ -172,10 +172,7 @@ public class DateTime : MonoBehaviour
         if(resolveScreen == true)
         {
             float newCamY = 0;
-            int w;
-            int h;
-            w = Screen.width;
-            h = Screen.height;
+            int w = Screen.width;
             GameObject.Find("GUIDateTime").transform.position = new Vector3(GameObject.Find("GUIDateTime").transform.position.x, .75f, GameObject.Find("GUIDateTime").transform.position.z);
             GameObject.Find("GUICodePays").transform.position = new Vector3(GameObject.Find("GUICodePays").transform.position.x, GameObject.Find("GUIDateTime").transform.position.y - .166f, GameObject.Find("GUICodePays").transform.position.z);
 
